@@ -57,8 +57,8 @@ public class SelectionManager : MonoBehaviour {
 		yield return new WaitForSeconds(1f);
 		this.LoadingScreen.SetActive(true);
 		yield return new WaitForSeconds(2f);
-		ConsoliGSSUtills.logScreen("GamePlay Started");
-		ConsoliGSSUtills.showAd(2);
+		ConsoliPELDERIXUtills.logScreen("GamePlay Started");
+		ConsoliPELDERIXUtills.showAd(2);
 		yield return new WaitForSeconds(4f);
 		Fade._Fade.FadeInFadeOut();
 		yield return new WaitForSeconds(1f);
@@ -76,8 +76,8 @@ public class SelectionManager : MonoBehaviour {
 		yield return new WaitForSeconds(1f);
 		this.LoadingScreen.SetActive(true);
 		yield return new WaitForSeconds(1f);
-		ConsoliGSSUtills.logScreen("GamePlay Started");
-		ConsoliGSSUtills.showAd(2);
+		ConsoliPELDERIXUtills.logScreen("GamePlay Started");
+		ConsoliPELDERIXUtills.showAd(2);
 		yield return new WaitForSeconds(5f);
 		Fade._Fade.FadeInFadeOut();
 		yield return new WaitForSeconds(1f);

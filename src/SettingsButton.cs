@@ -95,8 +95,8 @@ public class SettingsButton : MonoBehaviour {
 
 	public void clickOnAdButton()
 	{
-		ConsoliGSSUtills.logScreen("Ad Button Clicked of Gameplay");
-		ConsoliGSSUtills.showAd(5);
+		ConsoliPELDERIXUtills.logScreen("Ad Button Clicked of Gameplay");
+		ConsoliPELDERIXUtills.showAd(5);
 
 		SoundController._SC.PlayButtonTap();
 	}
@@ -137,23 +137,23 @@ public class SettingsButton : MonoBehaviour {
 	public void HomeButtonClick(string scene)
 	{
 		SoundController._SC.PlayButtonTap();
-		ConsoliGSSUtills.logScreen("Home button Clicked");
-		ConsoliGSSUtills.showAd(1);
+		ConsoliPELDERIXUtills.logScreen("Home button Clicked");
+		ConsoliPELDERIXUtills.showAd(1);
 		Application.LoadLevel(scene);
 		
 	}
 
 	public void Mainmenu()
 	{
-		ConsoliGSSUtills.logScreen("Home button Clicked");
-		ConsoliGSSUtills.showAd(1);
+		ConsoliPELDERIXUtills.logScreen("Home button Clicked");
+		ConsoliPELDERIXUtills.showAd(1);
 		Application.LoadLevel("MainMenu");
 	}
 
 	public void RateButtonClick()
 	{
 		SoundController._SC.PlayButtonTap();
-		ConsoliGSSUtills.logScreen("Rate Button Clicked");
-		ConsoliGSSUtills.openRateApp();
+		ConsoliPELDERIXUtills.logScreen("Rate Button Clicked");
+		ConsoliPELDERIXUtills.openRateApp();
 	}
 }

@@ -72,7 +72,7 @@ public class WellDone : MonoBehaviour {
 		// the screen is covered.
 		yield return new WaitForSeconds (1f);
 		Application.LoadLevel ("SelectionScreen");
-		ConsoliGSSUtills.logScreen("GamePlay Ad Shown");
-		ConsoliGSSUtills.showAd (2);
+		ConsoliPELDERIXUtills.logScreen("GamePlay Ad Shown");
+		ConsoliPELDERIXUtills.showAd (2);
 	}
 }
