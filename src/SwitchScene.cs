@@ -11,11 +11,11 @@ public class SwitchScene : MonoBehaviour {
 	public GameObject ZoomScene2;
 	MoveTool _moveTool;
 
-	FE_FSurgery_Manager _FSurgeryManager;
+	ToolsManager _FSurgeryManager;
 
 	void Start () {
 		_moveTool   = FindObjectOfType<MoveTool>();
-		_FSurgeryManager = FindObjectOfType<FE_FSurgery_Manager>();
+		_FSurgeryManager = FindObjectOfType<ToolsManager>();
 	}
 
 	public void SwitchtoZoom() {
