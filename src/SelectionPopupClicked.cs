@@ -53,8 +53,8 @@ public class SelectionPopupClicked : MonoBehaviour {
 		if(!isClickable)
 		{
 			isClickable = true;
-			// gpNo is read once in Start, so it reflects GAMEPLAY_NO as it was when the scene
-			// loaded.
+			// Read at the tap, so it is the patient that SelectionAnimation put on the stretcher.
+			gpNo = MyUtils.GetInt(MyConstants.GAMEPLAY_NO);
 			GameObject Popup = sm.zoomPopups[gpNo];
 			SoundController._SC.PlayButtonTap();
 			sm.spc = this;

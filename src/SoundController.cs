@@ -54,10 +54,6 @@ public class SoundController : MonoBehaviour {
 	public AudioSource _SwithcOn;
 	void Awake () 
 	{
-		
-		// SFX is forced on at every Awake, so a stored off value from an earlier session is not
-		// kept.
-		MyUtils.SetBool(MyConstants.SFX_KEY_SOUND,true);
 
 		// The first instance survives scene loads; any later copy, such as one in a reloaded
 		// scene, destroys its whole object at once.
