@@ -20,7 +20,7 @@ public static class LeanTween {
 		Engine.tweens.Add(() => {
 			if (!gameObject) return false;
 			float t = time <= 0 ? 1 : Mathf.Clamp01((float)((Engine.now - start + Engine.Slack) / time));
-			gameObject.transform.position = Vector3.Lerp(from, to, t);
+			gameObject.transform.position = t < 1 ? Vector3.Lerp(from, to, t) : to;
 			if (t < 1) return true;
 			descr.onComplete?.Invoke();
 			return false;

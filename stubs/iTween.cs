@@ -55,7 +55,7 @@ public class iTween : MonoBehaviour {
 			Begin();
 		}
 		float t = time <= 0 ? 1 : Mathf.Clamp01((float)(elapsed / time));
-		Apply(t >= 1 ? 1 : Ease(ease, t));
+		Apply(t >= 1, Ease(ease, t));
 		if (t >= 1) Destroy(this);
 	}
 
@@ -95,12 +95,12 @@ public class iTween : MonoBehaviour {
 		return Flag("islocal", false) ? transform.localPosition : transform.position;
 	}
 
-	void Apply(float e) {
-		Vector3 value = from + (to - from) * e;
+	void Apply(bool end, float e) {
+		Vector3 value = end ? to : from + (to - from) * e;
 		if (kind == "fade") {
 			for (int i = 0; i < renderers.Count; i++) {
 				Color c = renderers[i].color;
-				c.a = alphas[i] + (to.x - alphas[i]) * e;
+				c.a = end ? to.x : alphas[i] + (to.x - alphas[i]) * e;
 				renderers[i].color = c;
 			}
 		}
