@@ -82,6 +82,7 @@ public static class Host {
 	/// </summary>
 	public static void Drag(GameObject tool, GameObject moved, params GameObject[] spots) {
 		tool.SendMessage("OnMouseDown");
+		Engine.Frame(1f / 60);
 		foreach (GameObject spot in spots) {
 			Input.mousePosition = ScreenPoint(spot.transform.position);
 			tool.SendMessage("OnMouseDrag");
@@ -144,9 +145,9 @@ public static class Host {
 		MainMenuScript menu = Make("Menu").AddComponent<MainMenuScript>();
 		GameObject play = Make("Play", menu.gameObject);
 		TweenScale intro = play.AddComponent<TweenScale>();
-		intro.from = Vector3.one;
-		intro.to = new Vector3(1.2f, 1.2f, 1);
-		intro.style = UITweener.Style.PingPong;
+		intro.from = Vector3.zero;
+		intro.to = Vector3.one;
+		intro.duration = 0.5f;
 		typeof(MainMenuScript).GetField("play", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(menu, play);
 		menu.LoadingScreen = Make("LoadingScreen", null, 0, 0, false);
 		menu.removeAds = Make("RemoveAds", menu.gameObject);
