@@ -18,6 +18,7 @@ public class iTween : MonoBehaviour {
 	Vector3 from, to;
 	List<SpriteRenderer> renderers;
 	List<float> alphas;
+	float alphaTo;
 
 	public static Hashtable Hash(params object[] args) {
 		Hashtable table = new Hashtable();
@@ -69,9 +70,7 @@ public class iTween : MonoBehaviour {
 			renderers = new List<SpriteRenderer>();
 			Collect(transform, Flag("includechildren", true));
 			alphas = renderers.ConvertAll(r => r.color.a);
-			float alpha = Number("alpha", Number("a", 0, args), args);
-			from = Vector3.zero;
-			to = new Vector3(alpha, 0, 0);
+			alphaTo = Number("alpha", Number("a", 0, args), args);
 			return;
 		}
 		from = Current();
@@ -100,7 +99,7 @@ public class iTween : MonoBehaviour {
 		if (kind == "fade") {
 			for (int i = 0; i < renderers.Count; i++) {
 				Color c = renderers[i].color;
-				c.a = end ? to.x : alphas[i] + (to.x - alphas[i]) * e;
+				c.a = end ? alphaTo : alphas[i] + (alphaTo - alphas[i]) * e;
 				renderers[i].color = c;
 			}
 		}
