@@ -85,6 +85,7 @@ public class TreatmentTests : GameTest {
 		cotton.SendMessage("OnMouseUp");
 		Engine.Run(0.25f);
 		Near(Vector3.zero, At("Cotton"));
+		Assert.Null(cotton.GetComponent<iTween>());
 		Near(Vector3.one, moving.transform.localScale);
 		Assert.True(!moving.activeSelf && !Get("CottonHint").activeSelf);
 		Assert.True(cotton.GetComponent<SpriteRenderer>().enabled && cotton.GetComponent<BoxCollider2D>().enabled);
