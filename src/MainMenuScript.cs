@@ -287,7 +287,7 @@ public class MainMenuScript : MonoBehaviour ,IGSSInAppPurchases {
 
 
 	void Update(){
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			SoundController._SC.PlayButtonTap();
 			// Placement 0 is the exit ad.
 			ConsoliPELDERIXUtills.showAd (0);

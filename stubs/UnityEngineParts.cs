@@ -77,7 +77,6 @@ namespace UnityEngine {
 	public static class Input {
 		internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 		public static Vector3 mousePosition { get; set; }
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 
 		public static void Press(KeyCode key) {

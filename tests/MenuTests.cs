@@ -159,9 +159,10 @@ public class MainMenuTests : GameTest {
 		Engine.Run(0.3f);
 		Assert.False(Get("AboutPanel").activeSelf);
 		Input.Press(KeyCode.Escape);
-		Engine.Frame(Frame);
+		for (int i = 0; i < 6; i++) Engine.Frame(Frame);
 		Input.Release(KeyCode.Escape);
 		Assert.Equal(1, Count("[Ads] showAd: 0"));
+		Assert.Equal(1, Count("Exit Ad Shown"));
 		Assert.True(Get("ExitPanel").activeSelf && !ConsoliPELDERIXUtills.bannerShown);
 		Engine.Run(0.3f);
 		Near(Vector3.zero, Get("ExitDialogue").transform.position);
