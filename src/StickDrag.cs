@@ -7,11 +7,12 @@ using System.Collections;
 public class StickDrag : MonoBehaviour {
 
 	public GameObject tray_stick,moving_tool;
-	private bool isLeftRemoved,isRightRemoved;
+	private static bool isLeftRemoved,isRightRemoved;
 	private ToolsManager _toolsManager;
 	// Use this for initialization
 	void Start () {
 		_toolsManager = FindObjectOfType<ToolsManager> ();
+		isLeftRemoved = isRightRemoved = false;
 	}
 
 	void OnMouseDown()

@@ -305,29 +305,43 @@ public class TreatmentTests : GameTest {
 	[Fact]
 	public void SwabStickSlidesEachFlapAsideAndEndsOnlyOnceBothAreRemoved() {
 		Open("Throat");
-		GameObject tray = Tool("Stick"), right = Make("tissue_right", null, 1, 0);
-		GameObject holder = Make("StickHolder", Make("tissue_left", null, -1, 0)), stick = Make("StickSpot", holder);
-		Tool("Next");
-		stick.tag = "MoveToolTag";
-		stick.AddComponent<SpriteRenderer>();
-		stick.AddComponent<BoxCollider2D>();
-		StickDrag drag = stick.AddComponent<StickDrag>();
-		drag.tray_stick = tray;
-		drag.moving_tool = Get("StickMoving");
-		BringTools();
+		GameObject[] sticks = Sticks();
+		GameObject tray = Get("Stick");
 		tray.tag = "Untagged";
 		tray.GetComponent<BoxCollider2D>().enabled = false;
-		stick.SendMessage("OnMouseDown");
+		sticks[0].SendMessage("OnMouseDown");
 		Engine.Run(1.1f);
 		Assert.Equal(-5, At("tissue_left").x, 2);
-		Assert.True(stick.tag == "MoveToolTag" && tray.tag == "MoveToolTag" && tray.GetComponent<BoxCollider2D>().enabled);
+		Assert.True(sticks[0].tag == "MoveToolTag" && tray.tag == "MoveToolTag" && tray.GetComponent<BoxCollider2D>().enabled);
 		Assert.Equal(0, Tools.tool_no);
-		// The stick is taken to the other flap.
-		holder.transform.parent = right.transform;
-		stick.SendMessage("OnMouseDown");
+		sticks[1].SendMessage("OnMouseDown");
 		Engine.Run(1.1f);
 		Assert.Equal(6, At("tissue_right").x, 2);
 		Assert.Equal(1, Tools.tool_no);
+		// A new play of the scene starts with both flaps in place.
+		Application.LoadLevel("Throat");
+		Sticks()[1].SendMessage("OnMouseDown");
+		Engine.Run(1.1f);
+		Assert.Equal(0, Tools.tool_no);
+	}
+
+	/// <summary>The stick on the tray, then a StickDrag under each flap (flap/holder/stick).</summary>
+	static GameObject[] Sticks() {
+		GameObject tray = Tool("Stick");
+		Tool("Next");
+		string[] flaps = { "tissue_left", "tissue_right" };
+		GameObject[] sticks = new GameObject[2];
+		for (int i = 0; i < 2; i++) {
+			GameObject stick = sticks[i] = Make(flaps[i] + "Stick", Make(flaps[i] + "Holder", Make(flaps[i], null, 2 * i - 1, 0)));
+			stick.tag = "MoveToolTag";
+			stick.AddComponent<SpriteRenderer>();
+			stick.AddComponent<BoxCollider2D>();
+			StickDrag drag = stick.AddComponent<StickDrag>();
+			drag.tray_stick = tray;
+			drag.moving_tool = Get("StickMoving");
+		}
+		BringTools();
+		return sticks;
 	}
 
 	[Fact]
