@@ -100,13 +100,14 @@ public static class Host {
 		camera.tag = "MainCamera";
 		camera.transform.position = new Vector3(0, 0, -10);
 		camera.AddComponent<Camera>();
-		// Every scene holds the services; the copies after the first destroy themselves.
+		// Every scene holds the services: the first SoundController is kept and later copies destroy
+		// themselves; the Fade is a UI image under the scene's canvas, so each scene has its own.
 		GameObject sound = Make("SoundController");
 		FieldInfo[] tracks = Array.FindAll(typeof(SoundController).GetFields(), f => f.FieldType == typeof(AudioSource));
 		AudioSource[] sources = Array.ConvertAll(tracks, f => sound.AddComponent<AudioSource>());
 		SoundController controller = sound.AddComponent<SoundController>();
 		for (int i = 0; i < tracks.Length; i++) tracks[i].SetValue(controller, sources[i]);
-		GameObject fade = Make("Fade");
+		GameObject fade = Make("Fade", Make("Canvas"));
 		fade.AddComponent<Image>();
 		fade.AddComponent<Fade>();
 		if (scene == "Splash") Splash();

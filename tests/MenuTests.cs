@@ -39,8 +39,9 @@ public class StartUpTests : GameTest {
 		SoundController sound = SoundController._SC;
 		Fade fade = Fade._Fade;
 		Application.LoadLevel("MainMenu");
-		Assert.True(sound && fade && SoundController._SC == sound && Fade._Fade == fade);
-		Assert.True(Get("SoundController") == null && Get("Fade") == null && Get("Splash") == null);
+		Assert.True(sound && SoundController._SC == sound && Get("SoundController") == null && Get("Splash") == null);
+		// The Fade is a UI image under its canvas, so the scene's own Fade takes over.
+		Assert.True(!fade && Fade._Fade == Get("Fade").GetComponent<Fade>());
 	}
 
 	[Fact]
@@ -101,6 +102,10 @@ public class MainMenuTests : GameTest {
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Engine.Run(0.1f);
 		Assert.Equal("SelectionScreen", Application.loadedLevelName);
+		// The new scene's Fade starts on the frame after the load and clears the screen in 2 s.
+		Engine.Run(2f + Frame);
+		Image fade = Fade._Fade.GetComponent<Image>();
+		Assert.True(fade.shownAlpha == 0 && !fade.enabled);
 	}
 
 	[Fact]
