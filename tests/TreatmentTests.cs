@@ -20,6 +20,25 @@ public class TreatmentTests : GameTest {
 		return views;
 	}
 
+	/// <summary>The stick on the tray, then a StickDrag under each flap (flap/holder/stick).</summary>
+	static GameObject[] Sticks() {
+		GameObject tray = Tool("Stick");
+		Tool("Next");
+		string[] flaps = { "tissue_left", "tissue_right" };
+		GameObject[] sticks = new GameObject[2];
+		for (int i = 0; i < 2; i++) {
+			GameObject stick = sticks[i] = Make(flaps[i] + "Stick", Make(flaps[i] + "Holder", Make(flaps[i], null, 2 * i - 1, 0)));
+			stick.tag = "MoveToolTag";
+			stick.AddComponent<SpriteRenderer>();
+			stick.AddComponent<BoxCollider2D>();
+			StickDrag drag = stick.AddComponent<StickDrag>();
+			drag.tray_stick = tray;
+			drag.moving_tool = Get("StickMoving");
+		}
+		BringTools();
+		return sticks;
+	}
+
 	[Fact]
 	public void TappingTheCharacterUndressesItAndBringsTheFirstTool() {
 		Open("Asthma");
@@ -323,25 +342,6 @@ public class TreatmentTests : GameTest {
 		Sticks()[1].SendMessage("OnMouseDown");
 		Engine.Run(1.1f);
 		Assert.Equal(0, Tools.tool_no);
-	}
-
-	/// <summary>The stick on the tray, then a StickDrag under each flap (flap/holder/stick).</summary>
-	static GameObject[] Sticks() {
-		GameObject tray = Tool("Stick");
-		Tool("Next");
-		string[] flaps = { "tissue_left", "tissue_right" };
-		GameObject[] sticks = new GameObject[2];
-		for (int i = 0; i < 2; i++) {
-			GameObject stick = sticks[i] = Make(flaps[i] + "Stick", Make(flaps[i] + "Holder", Make(flaps[i], null, 2 * i - 1, 0)));
-			stick.tag = "MoveToolTag";
-			stick.AddComponent<SpriteRenderer>();
-			stick.AddComponent<BoxCollider2D>();
-			StickDrag drag = stick.AddComponent<StickDrag>();
-			drag.tray_stick = tray;
-			drag.moving_tool = Get("StickMoving");
-		}
-		BringTools();
-		return sticks;
 	}
 
 	[Fact]
