@@ -74,6 +74,8 @@ public class Forceps : MonoBehaviour {
 					hint_top.SetActive(false);
 			} else {
 				iTween.MoveTo(forcep_left, iTween.Hash("position", returnPosition, "time", 0.25, "islocal", true));
+				// The right half may have snapped onto its slot during this drag, so its hint goes too.
+				hint_top.SetActive(false);
 				hint_bottom.SetActive(false);
 			}
 	

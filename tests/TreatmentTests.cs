@@ -272,6 +272,7 @@ public class TreatmentTests : GameTest {
 		BringTools();
 		Place("right");
 		Assert.True(forceps.GetComponent<Forceps>().hasTopCollided && !Get("ForcepColl_rightSprite").GetComponent<SpriteRenderer>().enabled);
+		Assert.False(Get("HintTop").activeSelf);
 		Assert.Same(Get("ForcepColl_right").transform, Get("forcep_right").transform.parent);
 		Near(new Vector3(0.65f, 0, 0), At("forcep_right"));
 		Near(new Vector3(0.34f, 0.34f, 0.34f), Get("forcep_right").transform.localScale);
