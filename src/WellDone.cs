@@ -21,9 +21,10 @@ public class WellDone : MonoBehaviour {
 
 	/// <summary>
 	/// Stores the progress number for the finished scene, 1 for Asthma up to 7 for Throat;
-	/// replaying an earlier level writes its lower number back.
+	/// replaying an earlier level keeps the higher number already stored.
 	/// </summary>
 	void Unlock(){
+		int reached = MyUtils.GetInt (MyConstants.GAMEPLAY_NO);
 
 		if(Application.loadedLevelName == "Asthma")
 		{
@@ -61,6 +62,10 @@ public class WellDone : MonoBehaviour {
 			MyUtils.SetInt (MyConstants.GAMEPLAY_NO,7);
 
 			MyUtils.SetBool(MyConstants.ALL_GP_PLAYED,true);
+		}
+		if (MyUtils.GetInt (MyConstants.GAMEPLAY_NO) < reached)
+		{
+			MyUtils.SetInt (MyConstants.GAMEPLAY_NO,reached);
 		}
 	}
 

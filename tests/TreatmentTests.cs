@@ -375,6 +375,11 @@ public class TreatmentTests : GameTest {
 		Engine.Run(1f);
 		Assert.Equal("SelectionScreen", Application.loadedLevelName);
 		Assert.Equal(1, Count("[Ads] showAd: 2"));
+		// A player who has reached Ribcage replays Asthma and keeps what was unlocked.
+		Open("Asthma");
+		MyUtils.SetInt(MyConstants.GAMEPLAY_NO, 3);
+		Get("WellDone").SendMessage("OnMouseDown");
+		Assert.Equal(3, MyUtils.GetInt(MyConstants.GAMEPLAY_NO));
 	}
 
 	[Fact]
