@@ -16,6 +16,11 @@ public class exampleScript : MonoBehaviour , IGSSInAppPurchases {
 		ConsoliAds.onRewardedVideoAdCompletedEvent += onRewardedVideoAdCompleted;
 	}
 
+	// Unsubscribes when this object goes with its scene, so only live samples get the callback.
+	void OnDestroy () {
+		ConsoliAds.onRewardedVideoAdCompletedEvent -= onRewardedVideoAdCompleted;
+	}
+
 	// For IAP Purchasing
 	public void purchaseIAppItem(){
 		// This object is passed as the listener, so PurchaseSuccessful or PurchaseFailed below

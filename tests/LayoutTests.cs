@@ -99,5 +99,11 @@ public class SdkSampleTests : GameTest {
 			"Purchase Cancelled with SKU::com.pelderix.policesniperguard.unlockallguns" }) {
 			Assert.Contains(line, Engine.printed);
 		}
+		// After the scene is loaded again only its new sample hears a rewarded video.
+		Application.LoadLevel("Eye");
+		Make("Sample").AddComponent<exampleScript>();
+		Engine.Frame(Frame);
+		ConsoliPELDERIXUtills.showRewardedVideo();
+		Assert.Equal(2, Count("Rewarded Video Ad Shown"));
 	}
 }
