@@ -30,6 +30,7 @@ public class SelectionPopupClicked : MonoBehaviour {
 		GameObject Popup = sm.zoomPopups[i];
 		SoundController._SC.PlayButtonTap();
 		sm.spc = this;
+		isClickable = true;
 		// Starting from zero scale makes the 0.83 easeOutBack tween pop in.
 		Popup.transform.localScale = Vector3.zero;
 		Popup.SetActive(true);
