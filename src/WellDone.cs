@@ -63,7 +63,7 @@ public class WellDone : MonoBehaviour {
 
 			MyUtils.SetBool(MyConstants.ALL_GP_PLAYED,true);
 		}
-		if (MyUtils.GetInt (MyConstants.GAMEPLAY_NO) < reached)
+		if(MyUtils.GetInt (MyConstants.GAMEPLAY_NO) < reached)
 		{
 			MyUtils.SetInt (MyConstants.GAMEPLAY_NO,reached);
 		}
