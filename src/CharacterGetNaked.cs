@@ -10,12 +10,10 @@ public class CharacterGetNaked : MonoBehaviour {
 	public GameObject[] pixelated;
 	public GameObject naked;
 	ToolsManager _toolsManager;
-	ToolsManager _toolsManager_2;
 	public GameObject hand_hint;
 
 	void Start () {
 		_toolsManager = FindObjectOfType<ToolsManager>();
-		_toolsManager_2  = FindObjectOfType<ToolsManager>();
 	}
 
 	public void PointerClick() {
@@ -52,7 +50,7 @@ public class CharacterGetNaked : MonoBehaviour {
 		naked.GetComponent<Image>().CrossFadeAlpha(1, 1, false);
 
 		yield return new WaitForSeconds(1.1f);
-		_toolsManager_2.FirstTool();
+		_toolsManager.FirstTool();
 
 	}
 
