@@ -91,7 +91,6 @@ public class SelectionAnimation : MonoBehaviour {
 			}
 			else
 			{
-				string t = SecToString(Mathf.CeilToInt(toatalTime));
 				timerText.color = Color.green;
 				timerText.font = (Font)Resources.Load("Fonts/DS-DIGIT");			
 				timerText.GetComponent<MeshRenderer> ().material = numfontMaterial;
