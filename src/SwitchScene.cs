@@ -11,11 +11,11 @@ public class SwitchScene : MonoBehaviour {
 	public GameObject ZoomScene2;
 	MoveTool _moveTool;
 
-	ToolsManager _FSurgeryManager;
+	ToolsManager _toolsManager;
 
 	void Start () {
 		_moveTool   = FindObjectOfType<MoveTool>();
-		_FSurgeryManager = FindObjectOfType<ToolsManager>();
+		_toolsManager = FindObjectOfType<ToolsManager>();
 	}
 
 	public void SwitchtoZoom() {
@@ -29,8 +29,8 @@ public class SwitchScene : MonoBehaviour {
 		yield return new WaitForSeconds(1);
 		CharaterScene.SetActive(false);
 		ZoomScene.SetActive(true);
-		// EnableTool is started by name on the surgery manager once ZoomScene is active.
-		_FSurgeryManager.StartCoroutine("EnableTool");
+		// EnableTool is started by name on the ToolsManager once ZoomScene is active.
+		_toolsManager.StartCoroutine("EnableTool");
 	}
 
 	public IEnumerator SwitchToChar_E() {
