@@ -16,10 +16,7 @@ public class Forceps : MonoBehaviour {
 	public GameObject hint_bottom;
 	public bool hasTopCollided;
 	private bool canMove;
-	/// <summary>
-	/// The Vector3 literal is converted to a Vector2, which keeps x and y at 0.85.
-	/// </summary>
-	private Vector2 s = new Vector3(0.85f, 0.85f);
+	private Vector2 scale = new Vector2(0.85f, 0.85f);
 
 	// Use this for initialization
 	void Start () {
@@ -35,8 +32,8 @@ public class Forceps : MonoBehaviour {
 			tray_img.enabled = false;
 			if (!hasTopCollided) {
 				// The dragged half is enlarged by RESIZE_DIFF while held, and ChangeImages
-				// restores it to s.
-				forcep_right.transform.localScale = new Vector2(s.x + MyConstants.RESIZE_DIFF, s.y + MyConstants.RESIZE_DIFF);
+				// restores it to scale.
+				forcep_right.transform.localScale = new Vector2(scale.x + MyConstants.RESIZE_DIFF, scale.y + MyConstants.RESIZE_DIFF);
 				forcep_right.SetActive(true);
 				hint_top.SetActive(true);
 				// A leftover iTween from an earlier return tween is removed so it cannot pull the
@@ -48,7 +45,7 @@ public class Forceps : MonoBehaviour {
 			else {
 				forcep_left.SetActive(true);
 				hint_bottom.SetActive(true);
-				forcep_left.transform.localScale = new Vector2(s.x + MyConstants.RESIZE_DIFF, s.y + MyConstants.RESIZE_DIFF);
+				forcep_left.transform.localScale = new Vector2(scale.x + MyConstants.RESIZE_DIFF, scale.y + MyConstants.RESIZE_DIFF);
 				if (forcep_left.GetComponent<iTween>()) {
 					Destroy(forcep_left.GetComponent<iTween>());
 				}
@@ -90,11 +87,11 @@ public class Forceps : MonoBehaviour {
 
 		if(!hasTopCollided) {
 			forcep_right.SetActive(false);
-			forcep_right.transform.localScale = s;
+			forcep_right.transform.localScale = scale;
 		}
 		else {
 			forcep_left.SetActive(false);
-			forcep_left.transform.localScale = s;
+			forcep_left.transform.localScale = scale;
 		}
 	}
 }
