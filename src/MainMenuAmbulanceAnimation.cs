@@ -14,8 +14,7 @@ public class MainMenuAmbulanceAnimation : MonoBehaviour {
 		Animation _animation = ambulance.GetComponent<Animation> ();
 		// If no clip is named Ambulance2Animation, the indexer returns null and the name access
 		// throws.
-		string animText = _animation ["Ambulance2Animation"].name;
-		_animation.Play (animText);
+		_animation.Play (_animation ["Ambulance2Animation"].name);
 	}
 
 

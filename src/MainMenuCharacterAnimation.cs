@@ -15,7 +15,6 @@ public class MainMenuCharacterAnimation : MonoBehaviour
         var _animation = character.GetComponent<Animation>();
         // If no clip is named characterAnimation, the indexer returns null and the name access
         // throws.
-        var animText = _animation["characterAnimation"].name;
-        _animation.Play(animText);
+        _animation.Play(_animation["characterAnimation"].name);
     }
 }

@@ -12,12 +12,10 @@ public class MainMenuDoorsAnimation : MonoBehaviour {
 	public void openDoorsAnimation(){
 
 		Animation anim = doorLeft.GetComponent<Animation> ();
-		string text = anim ["DoorLeftAnimation"].name;
-		anim.Play (text);
+		anim.Play (anim ["DoorLeftAnimation"].name);
 
 		Animation anim1 = doorRight.GetComponent<Animation> ();
-		string text1 = anim1 ["DoorRightAnimation"].name;
-		anim1.Play (text1);
+		anim1.Play (anim1 ["DoorRightAnimation"].name);
 
 		// Runs the rest of the sequence; it is bound to this object, so disabling it stops the
 		// remaining steps.
@@ -33,21 +31,17 @@ public class MainMenuDoorsAnimation : MonoBehaviour {
 		// ambulance leaves 0.3 s later, at 0.8 s.
 		yield return new WaitForSeconds (0.5f);
 		Animation ani = character.GetComponent<Animation> ();
-		string animText = ani ["Character2Animation"].name;
-		ani.Play (animText);
+		ani.Play (ani ["Character2Animation"].name);
 
 		yield return new WaitForSeconds (0.3f);
 		Animation aniLeftClose = doorLeft.GetComponent<Animation> ();
-		string animLeft = aniLeftClose ["LeftCloseAnimation"].name;
-		aniLeftClose.Play (animLeft);
+		aniLeftClose.Play (aniLeftClose ["LeftCloseAnimation"].name);
 		
 		// The right door and the ambulance start in the same frame as the left door closing.
 		Animation aniRightClose = doorRight.GetComponent<Animation> ();
-		string aniRight = aniRightClose ["RightCloseAnimation"].name;
-		aniRightClose.Play (aniRight);
+		aniRightClose.Play (aniRightClose ["RightCloseAnimation"].name);
 
 		Animation aniAmbu = ambulance.GetComponent<Animation> ();
-		string animambu = aniAmbu ["Ambulance3Animation"].name;
-		aniAmbu.Play (animambu);
+		aniAmbu.Play (aniAmbu ["Ambulance3Animation"].name);
 	}
 }
